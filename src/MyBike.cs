@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Bike form: wheel-collider visuals plus forward force, with steering and lean scaled by speed.
+/// </summary>
+public class MyBike : MonoBehaviour
+{
+    public float speed;
+    public float steerAmount;
+    public bool crash;
+    public Transform frontWheelTrans;
+    public Transform rearWHeelTrans;
+    public WheelCollider frontWheel;
+    public WheelCollider rearWHeel;
+
+    float forward;
+    float turn;
+
+    Rigidbody bikeRigibody;
+    Camera Cam;
+
+
+    private void Start()
+    {
+        Cam = Camera.main;
+        bikeRigibody = GetComponent<Rigidbody>();
+    }
+
+    private void Update()
+    {
+        forward = Input.GetAxis("Vertical");
+        turn = Input.GetAxis("Horizontal");
+
+        Vector3 flat = Vector3.Scale(Cam.transform.up, new Vector3(1, 0, 1));
+        Vector3 right = Cam.transform.right;
+
+        Vector3 forwardMover = forward * flat;
+        Vector3 turnMover = turn * right * Time.deltaTime;
+
+        bikeRigibody.AddForce(transform.forward * forward * speed, ForceMode.Acceleration);
+
+        float rotateAmount = turn * steerAmount * Time.deltaTime;
+        // Rotation is scaled by sqrMagnitude / speed, so a stationary bike does not turn and a
+        // faster one turns much more; speed must not be zero.
+        transform.Rotate(new Vector3(0, turn * steerAmount * Time.deltaTime, -rotateAmount)
+            * bikeRigibody.velocity.sqrMagnitude / speed);
+
+        // The clamp runs after the rotation above, so it limits only the lean angle set below.
+        rotateAmount = Mathf.Clamp(rotateAmount, -10, 10);
+
+        // With no steering input the roll is reset to zero so the bike straightens at once.
+        if (turn == 0)
+        {
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x,
+                transform.eulerAngles.y, 0);
+        }
+        else
+        {
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x,
+                transform.eulerAngles.y, -rotateAmount);
+        }
+    }
+
+    private void FixedUpdate()
+    {
+        Vector3 pos = new Vector3();
+        Quaternion rotation = new Quaternion();
+
+        // wheel transforms
+        frontWheel.GetWorldPose(out pos, out rotation);
+        frontWheelTrans.transform.position = pos;
+        frontWheelTrans.transform.rotation = rotation;
+
+        rearWHeel.GetWorldPose(out pos, out rotation);
+        rearWHeelTrans.transform.position = pos;
+        rearWHeelTrans.transform.rotation = rotation;
+    }
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Hitscan weapon that also sets the muzzle particle lifetime so the visible bullet stops at the
+/// hit point.
+/// </summary>
+public class Weapons : MonoBehaviour
+{
+    public float power;
+    public float fireRate;
+    public float bulletLife;
+
+    public ParticleSystem shootEffect;
+
+    float timer;
+
+    Character playerHolder;
+
+    LineRenderer laserLine;
+
+
+
+    void Start()
+    {
+        playerHolder = GetComponentInParent<Character>();
+        laserLine = GetComponent<LineRenderer>();
+    }
+
+
+    void Update()
+    {
+
+    }
+
+
+    public void Shoot(Vector3 direction)
+    {
+        shootEffect.transform.position = transform.position;
+        shootEffect.transform.rotation = Quaternion.LookRotation(direction);
+        if (shootEffect.isPlaying)
+        {
+            shootEffect.Stop();
+        }
+
+        shootEffect.Play();
+        SoundManager.Instance.PlayEffect(SoundManager.Instance.fireSound);
+        #region Hit Checking
+        Ray lastShot = new Ray(transform.position, direction);
+        RaycastHit hit;
+
+        if(Physics.Raycast(lastShot,out hit, 100))
+        {
+            float actualBulletLife = bulletLife;
+            IDamageable damage = hit.collider.GetComponentInParent<IDamageable>();
+            float bulletSpeed = shootEffect.main.startSpeed.constant;
+            float dist = (hit.point - transform.position).magnitude;
+            // Lifetime = distance / speed, so a hit 50 units away with a startSpeed of 100 gives
+            // particles 0.5 s; only the constant speed is read.
+            actualBulletLife = dist / bulletSpeed;
+
+            if (damage != null)
+            {
+                // The shared enemy health bar is refreshed from whatever was just damaged.
+                damage.TakeDamage(power);
+                Character.Instance.enemyHealthSlider.maxValue = damage.StartingHealth;
+                Character.Instance.enemyHealthSlider.value= damage.CurrentHealth;
+                
+            }
+
+            ParticleSystem.MainModule main = shootEffect.main;
+            main.startLifetimeMultiplier = actualBulletLife;
+        }
+        #endregion
+
+        timer = 0;
+    }
+
+}
