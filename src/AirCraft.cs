@@ -16,6 +16,7 @@ public class AirCraft : MonoBehaviour, IKillable {
     float vertical;
 
     Rigidbody m_Rigibody;
+    IEnumerator restoring;
 
     float tilt;
 
@@ -30,7 +31,8 @@ public class AirCraft : MonoBehaviour, IKillable {
     private void OnEnable()
     {
         GetComponent<AudioSource>().Play();
-        StartCoroutine(RestoreHealth());
+        restoring = RestoreHealth();
+        StartCoroutine(restoring);
         CameraManager.singelton.holdCamera = true;
         CameraManager.singelton.transform.GetChild(0).localEulerAngles = new Vector3(10, 0, 0);
 
@@ -38,9 +40,8 @@ public class AirCraft : MonoBehaviour, IKillable {
     private void OnDisable()
     {
         CameraManager.singelton.holdCamera = false;
-        // StopCoroutine gets a new iterator here, so the running RestoreHealth loop keeps going
-        // until health is full.
-        StopCoroutine(RestoreHealth());
+        // Stops the running RestoreHealth loop, so a dead aircraft does not heal.
+        StopCoroutine(restoring);
     }
     IEnumerator RestoreHealth()
     {
@@ -93,6 +94,6 @@ public class AirCraft : MonoBehaviour, IKillable {
 
     public void Revive()
     {
-
+        enabled = true;
     }
 }

@@ -6,10 +6,12 @@ public class AttatchTruckObjective : QuestObjective
 
     void OnEnable()
     {
+        AttatchTruckTrigger.OnAttatchTrigger += OnAttatchTrigger;
     }
 
     void OnDisable()
     {
+        AttatchTruckTrigger.OnAttatchTrigger -= OnAttatchTrigger;
     }
 
     /// <summary>

@@ -55,8 +55,7 @@ public class Character : MonoBehaviour
 
     #region Properties
     /// <summary>
-    /// Null until Start runs; scripts reading it in their own Start may see null, depending on
-    /// execution order.
+    /// Set in Awake, so the forms and enemies can read it from their first frame.
     /// </summary>
     public static Character Instance
     {
@@ -71,6 +70,7 @@ public class Character : MonoBehaviour
 
     private void Awake()
     {
+        _instance = this;
         myHealth = GetComponent<Health>();
     }
     private void OnEnable()
@@ -82,8 +82,6 @@ public class Character : MonoBehaviour
     }
     private void Start()
     {
-        _instance = this;
-
         // The game starts in controllers[0], the non-transformed form.
         currentController = controllers[0];
 
@@ -109,6 +107,7 @@ public class Character : MonoBehaviour
 
         //Get Inputs
         ChangeControllerInput();
+        AutoAiming();
         // Aiming camera states are handled only in the transformed form.
         if (change)
         {
@@ -178,12 +177,7 @@ public class Character : MonoBehaviour
                 && viewPos.y <= 0.8f && viewPos.y >= 0.2f
                 && angle <= 50f && distFromEney <= 90)
             {
-                if (!aiming)
-                {
-                    direction = dir;
-
-
-                }
+                direction = dir;
                 
                 Vector3 sp = Camera.main.WorldToScreenPoint(pos + Vector3.up);
                 sp.z = 10;

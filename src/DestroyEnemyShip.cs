@@ -8,10 +8,12 @@ public class DestroyEnemyShip : Tutorial
 
     void OnEnable()
     {
+        Patrol.OnEnemyDeath += OnEnemyKilled;
     }
 
     void OnDisable()
     {
+        Patrol.OnEnemyDeath -= OnEnemyKilled;
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Both progress methods are empty, so isComplete keeps the value serialized in the inspector.
+/// Completes once amount pick-ups of itemID were made while it is active.
 /// </summary>
 public class InventoryObjective : QuestObjective, QuestSystem.IQuestObjective
 {
@@ -9,12 +9,24 @@ public class InventoryObjective : QuestObjective, QuestSystem.IQuestObjective
 
     public int amount;
 
+    int pickedAmount;
+
     void OnEnable()
     {
+        PickUp.OnPicked += OnItemPicked;
     }
 
     void OnDisable()
     {
+        PickUp.OnPicked -= OnItemPicked;
+    }
+
+    void OnItemPicked(int id)
+    {
+        if (id == itemID)
+        {
+            pickedAmount++;
+        }
     }
 
     public override void UpdateProgress()
@@ -23,5 +35,7 @@ public class InventoryObjective : QuestObjective, QuestSystem.IQuestObjective
 
     public override void CheckProgress()
     {
+        isComplete = pickedAmount >= amount;
+        base.CheckProgress();
     }
 }

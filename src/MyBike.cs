@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Bike form: wheel-collider visuals plus forward force, with steering and lean scaled by speed.
 /// </summary>
-public class MyBike : MonoBehaviour
+public class MyBike : MonoBehaviour, IKillable
 {
     public float speed;
     public float steerAmount;
@@ -74,5 +74,17 @@ public class MyBike : MonoBehaviour
         rearWHeel.GetWorldPose(out pos, out rotation);
         rearWHeelTrans.transform.position = pos;
         rearWHeelTrans.transform.rotation = rotation;
+    }
+
+    public void Die()
+    {
+        enabled = false;
+        GameManager.Instance.GameStatus = "Loose";
+        LevelManager.Instance.OnLevelCheck();
+    }
+
+    public void Revive()
+    {
+        enabled = true;
     }
 }

@@ -14,10 +14,12 @@ public class PickUpTutorial : Tutorial
     void OnEnable()
     {
         TutorialManager.Instance.indicator.gameObject.SetActive(hasIndicator);
+        PickUp.OnPicked += OnAmmoPicked;
     }
 
     void OnDisable()
     {
+        PickUp.OnPicked -= OnAmmoPicked;
     }
 
     public override void CheckIfHappening()
@@ -29,9 +31,12 @@ public class PickUpTutorial : Tutorial
         }
     }
     
-    void OnAmmoPicked()
+    void OnAmmoPicked(int id)
     {
-        picked = true;
-        Debug.Log("Ammo Picked");
+        if (id == ammoId)
+        {
+            picked = true;
+            Debug.Log("Ammo Picked");
+        }
     }
 }

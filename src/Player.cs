@@ -30,6 +30,11 @@ public class Player : MonoBehaviour
         Invoke("GetHammerAndHome", 0.5f);
     }
 
+    void GetHammerAndHome()
+    {
+        Axe.SetActive(hasHammer);
+    }
+
     private void OnEnable()
     {
     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// Hitscan weapon that also sets the muzzle particle lifetime so the visible bullet stops at the
@@ -29,7 +30,13 @@ public class Weapons : MonoBehaviour
 
     void Update()
     {
+        timer += Time.deltaTime;
 
+        if (playerHolder.aiming && playerHolder.canAttack && timer >= fireRate
+            && CrossPlatformInputManager.GetButtonDown("Fire1"))
+        {
+            Shoot(playerHolder.direction);
+        }
     }
 
 

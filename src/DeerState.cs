@@ -1,0 +1,6 @@
+public enum DeerState
+{
+    normal,
+    onAir,
+    vualting
+}
