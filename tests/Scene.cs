@@ -26,4 +26,14 @@ public abstract class Scene
             Host.Frame(0.02f);
         }
     }
+
+    /// <summary>
+    /// Turns the first form into the robot, once the 3 s that the level starts with are over.
+    /// </summary>
+    protected static void Transform()
+    {
+        Run(3);
+        Input.PressKey(KeyCode.T);
+        Run(1.1f);
+    }
 }
