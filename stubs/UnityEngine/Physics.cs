@@ -90,8 +90,7 @@ namespace UnityEngine
 
         static List<Collider> Colliders()
         {
-            return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>()
-                .Where(c => c.enabled && !c.destroyed).ToList();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
         }
 
         /// <summary>The nearest box along the ray within maxDistance; a ray starting inside a box skips it.</summary>
@@ -131,7 +130,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody body in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
                 body.velocity *= Mathf.Clamp01(1 - body.drag * dt);
                 body.transform.position += body.velocity * dt;
