@@ -66,8 +66,8 @@ public class Level
         robot.AddComponent<StatesManager>();
         robot.AddComponent<InputHadler>();
         TPSController tps = robot.AddComponent<TPSController>();
-        tps.charStates.Add(new CharStates { stateId = "Normal", moveSpeed = 1, turnSpeed = 10 });
-        tps.charStates.Add(new CharStates { stateId = "Aiming", moveSpeed = 0.5f, turnSpeed = 10 });
+        tps.charStates.Add(new CharStates { stateId = "Normal", moveSpeed = 4, turnSpeed = 10 });
+        tps.charStates.Add(new CharStates { stateId = "Aiming", moveSpeed = 2, turnSpeed = 10 });
         Weapons gun = Make("Gun", robot.transform).AddComponent<Weapons>();
         gun.transform.localPosition = Vector3.up;
         gun.power = 50;

@@ -219,6 +219,7 @@ public class DeerControllers : MonoBehaviour, IKillable
     public void Die()
     {
         Die_Now = false;
+        isDead = true;
         LevelManager.Instance.IsPlayerDie = true;
         GameManager.Instance.GameStatus = "Loose";
         LevelManager.Instance.OnLevelCheck();

@@ -37,7 +37,7 @@ public class MyBike : MonoBehaviour, IKillable
         Vector3 forwardMover = forward * flat;
         Vector3 turnMover = turn * right * Time.deltaTime;
 
-        bikeRigibody.AddForce(transform.forward * forward * speed, ForceMode.Acceleration);
+        bikeRigibody.AddForce(transform.forward * forward * speed * Time.deltaTime, ForceMode.VelocityChange);
 
         float rotateAmount = turn * steerAmount * Time.deltaTime;
         // Rotation is scaled by sqrMagnitude / speed, so a stationary bike does not turn and a

@@ -131,6 +131,7 @@ public class Patrol : AIRobotCharacter, IKillable
                 anim.SetBool("Shoot", false);
                 anim.SetBool("Run", true);
                 GetComponent<Rigidbody>().drag = 5f;
+                agent.speed = 5;
                 Chase();
             }
 
@@ -202,8 +203,11 @@ public class Patrol : AIRobotCharacter, IKillable
             Destroy(GetComponent<GunScript>());
             GetComponent<Animator>().Play("Death");
             GameObject.Find("DeathSound").GetComponent<AudioSource>().Play();
-            LevelManager.Instance.Objectives--;
-            LevelManager.Instance.OnLevelCheck();
+            if (isObjective)
+            {
+                LevelManager.Instance.Objectives--;
+                LevelManager.Instance.OnLevelCheck();
+            }
             Debug.LogError("hideeee");
             Destroy(gameObject, 5f);
             isDead = true;

@@ -204,9 +204,9 @@ public class TPSController : MonoBehaviour,IKillable
         // moveSpeed, not 1.41 times it, and small stick deflections also move at full speed.
         vel = vel.normalized * moveSpeed;
 
-        // This is added as a velocity change every grounded frame. The ground drag of 10 set in
-        // FindGround is what keeps it from building up without limit.
-        playerRigidbody.AddForce(vel, ForceMode.VelocityChange);
+        // The horizontal velocity is set every grounded frame, so walking speed is moveSpeed at any
+        // frame rate.
+        playerRigidbody.velocity = new Vector3(vel.x, playerRigidbody.velocity.y, vel.z);
 
         // When not aiming, forward is 1 with any input and 0 with none. When aiming, the
         // local-space move direction drives forward and turn for strafing.

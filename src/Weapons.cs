@@ -77,6 +77,11 @@ public class Weapons : MonoBehaviour
             ParticleSystem.MainModule main = shootEffect.main;
             main.startLifetimeMultiplier = actualBulletLife;
         }
+        else
+        {
+            ParticleSystem.MainModule main = shootEffect.main;
+            main.startLifetimeMultiplier = bulletLife;
+        }
         #endregion
 
         timer = 0;

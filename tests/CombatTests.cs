@@ -57,7 +57,7 @@ public class CombatTests : Scene
         Input.SetAxis("Vertical", 1);
         Run(1);
         Input.SetAxis("Vertical", 0);
-        Assert.True(robot.transform.position.x > 1);
+        Assert.InRange(robot.transform.position.x, 1, tps.moveSpeed);
         Assert.True(Vector3.Angle(robot.transform.forward, Vector3.right) < 5);
         Assert.True(level.player.canAttack);
 
@@ -130,6 +130,8 @@ public class CombatTests : Scene
         bike.position = enemy.transform.position - new Vector3(0, 0, 12);
         Run(0.02f);
         Assert.Equal(Patrol.State.Chase, enemy.AIState);
+        Run(0.2f);
+        Assert.True(Vector3.Distance(bike.position, enemy.transform.position) < 11.5f);
         bike.position = enemy.transform.position - new Vector3(0, 0, 40);
         Run(0.02f);
         Assert.Equal(Patrol.State.Run, enemy.AIState);
@@ -163,6 +165,18 @@ public class CombatTests : Scene
             level = new Level("bike");
             level.enemy.isObjective = false;
             level.enemy.GetComponent<Health>().TakeDamage(100);
+            Assert.Equal(4, LevelManager.Instance.Objectives);
+
+            Host.Clear();
+            level = new Level("bike");
+            level.enemy.isObjective = false;
+            Level.Make("DeathSound").AddComponent<AudioSource>();
+            GameObject hammer = Level.Make("Hammer", level.player.transform);
+            hammer.tag = "Weapon";
+            hammer.AddComponent<Collider>().isTrigger = true;
+            hammer.transform.position = level.enemy.transform.position;
+            Run(0.1f);
+            Assert.Equal(0, level.enemy.health);
             Assert.Equal(4, LevelManager.Instance.Objectives);
         }
         finally

@@ -97,7 +97,8 @@ public class PresentationTests : Scene
 
         anim.Play("Idle");
         Assert.False(states.states.onOverride);
-        anim.Play("Dodge");
         Assert.False(anim.GetBool("Dodging"));
+        anim.Play("Dodge");
+        Assert.True(anim.GetBool("Dodging"));
     }
 }

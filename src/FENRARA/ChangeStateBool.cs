@@ -19,14 +19,13 @@ namespace FENRARA
         }
 
         /// <summary>
-        /// resetOnExit flips the stored value without touching the animator. Starting true: the
-        /// first enter writes true, the exit flips it, and the next enter writes false.
+        /// resetOnExit writes the opposite of the stored value, so every enter writes it again.
         /// </summary>
         override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             if (resetOnExit)
             {
-                state = !state;
+                animator.SetBool(stateName, !state);
             }
         }
     }
