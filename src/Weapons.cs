@@ -54,10 +54,10 @@ public class Weapons : MonoBehaviour
         #region Hit Checking
         Ray lastShot = new Ray(transform.position, direction);
         RaycastHit hit;
+        float actualBulletLife = bulletLife;
 
         if(Physics.Raycast(lastShot,out hit, 100))
         {
-            float actualBulletLife = bulletLife;
             IDamageable damage = hit.collider.GetComponentInParent<IDamageable>();
             float bulletSpeed = shootEffect.main.startSpeed.constant;
             float dist = (hit.point - transform.position).magnitude;
@@ -73,15 +73,10 @@ public class Weapons : MonoBehaviour
                 Character.Instance.enemyHealthSlider.value= damage.CurrentHealth;
                 
             }
+        }
 
-            ParticleSystem.MainModule main = shootEffect.main;
-            main.startLifetimeMultiplier = actualBulletLife;
-        }
-        else
-        {
-            ParticleSystem.MainModule main = shootEffect.main;
-            main.startLifetimeMultiplier = bulletLife;
-        }
+        ParticleSystem.MainModule main = shootEffect.main;
+        main.startLifetimeMultiplier = actualBulletLife;
         #endregion
 
         timer = 0;
