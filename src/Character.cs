@@ -15,7 +15,6 @@ public class Character : MonoBehaviour
     public static event Transformed OnTransformed;
     #endregion
     #region Variables
-    #region 2
     public GameObject[] controllers;
     public GameObject[] UITypes;
     public GameObject DemoTransformation;
@@ -48,7 +47,6 @@ public class Character : MonoBehaviour
     #region Timing
     bool canTransform;
     float transformTimer;
-    #endregion
     #endregion
     #endregion
 
