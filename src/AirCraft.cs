@@ -65,9 +65,9 @@ public class AirCraft : MonoBehaviour, IKillable {
 
         turn.x = -tilt;
 
-        Quaternion wan = Quaternion.Euler(turn);
+        Quaternion targetRotation = Quaternion.Euler(turn);
         transform.rotation = Quaternion.Lerp
-            (transform.rotation, wan, 4 * Time.deltaTime);
+            (transform.rotation, targetRotation, 4 * Time.deltaTime);
 
         CameraManager.singelton.transform.rotation = Quaternion.Lerp(
             CameraManager.singelton.transform.rotation, transform.rotation, 2 * Time.deltaTime);

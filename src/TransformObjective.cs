@@ -16,7 +16,7 @@ public class TransformObjective : QuestObjective
         Character.OnTransformed -= OnTransformed;
     }
 
-    void OnTransformed(string ss)
+    void OnTransformed(string id)
     {
         isComplete = true;
     }

@@ -58,19 +58,19 @@ public class Weapons : MonoBehaviour
 
         if(Physics.Raycast(lastShot,out hit, 100))
         {
-            IDamageable damage = hit.collider.GetComponentInParent<IDamageable>();
+            IDamageable target = hit.collider.GetComponentInParent<IDamageable>();
             float bulletSpeed = shootEffect.main.startSpeed.constant;
             float dist = (hit.point - transform.position).magnitude;
             // Lifetime = distance / speed, so a hit 50 units away with a startSpeed of 100 gives
             // particles 0.5 s; only the constant speed is read.
             actualBulletLife = dist / bulletSpeed;
 
-            if (damage != null)
+            if (target != null)
             {
                 // The shared enemy health bar is refreshed from whatever was just damaged.
-                damage.TakeDamage(power);
-                Character.Instance.enemyHealthSlider.maxValue = damage.StartingHealth;
-                Character.Instance.enemyHealthSlider.value= damage.CurrentHealth;
+                target.TakeDamage(power);
+                Character.Instance.enemyHealthSlider.maxValue = target.StartingHealth;
+                Character.Instance.enemyHealthSlider.value= target.CurrentHealth;
                 
             }
         }
