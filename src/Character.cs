@@ -111,7 +111,6 @@ public class Character : MonoBehaviour
         {
             HandleAiming();
         }
-        Ray ray = Camera.main.ScreenPointToRay(new Vector2(Screen.width / 2, Screen.height / 2f));
     }
     private void HandleAiming()
     {
@@ -160,7 +159,6 @@ public class Character : MonoBehaviour
 
             if(closestEnemy == null)
             {
-                direction = currentController.transform.forward * 10f;
                 direction = Camera.main.transform.TransformDirection(Vector3.forward) * 10f;
                 return;
             }
@@ -176,11 +174,6 @@ public class Character : MonoBehaviour
                 && angle <= 50f && distFromEney <= 90)
             {
                 direction = dir;
-                
-                Vector3 sp = Camera.main.WorldToScreenPoint(pos + Vector3.up);
-                sp.z = 10;
-                
-
             }
             else
             {

@@ -106,9 +106,7 @@ public class DeerControllers : MonoBehaviour, IKillable
 
         if (Physics.Raycast(ray, out hit, disatance))
         {
-            Vector3 targetPos = hit.point;
-
-            transform.position = targetPos;
+            transform.position = hit.point;
 
             return true;
         }
@@ -118,11 +116,8 @@ public class DeerControllers : MonoBehaviour, IKillable
 
     void InputHandle()
     {
-        float v = CrossPlatformInputManager.GetAxis("Vertical");
-        float h = CrossPlatformInputManager.GetAxis("Horizontal");
-        
-        vertical = v;
-        horizontal = h;
+        vertical = CrossPlatformInputManager.GetAxis("Vertical");
+        horizontal = CrossPlatformInputManager.GetAxis("Horizontal");
     }
 
     void HandleGround()
@@ -199,18 +194,13 @@ public class DeerControllers : MonoBehaviour, IKillable
 
         Quaternion lookDir = Quaternion.LookRotation(targetDir);
 
-        Quaternion targetRotation = Quaternion.Slerp(transform.rotation, lookDir, rotateSpeed * delta);
-
-        transform.rotation = targetRotation;
+        transform.rotation = Quaternion.Slerp(transform.rotation, lookDir, rotateSpeed * delta);
     }
 
     #region
     void HandleAnimationNormal()
     {
-        
-        float m = moveAmount;
-
-        anim.SetFloat("vertical", m, 0.3f, delta);
+        anim.SetFloat("vertical", moveAmount, 0.3f, delta);
         anim.SetFloat("horizontal", 0.0f, 0.3f, delta);
         anim.SetBool("onAir", !states.onGround);
     }

@@ -53,7 +53,6 @@ public class EffectsManager : MonoBehaviour
     ParticleSystem CreateEffect(ParticleSystem effect)
     {
         // The copy is never destroyed here.
-        ParticleSystem go = Instantiate(effect);
-        return go;
+        return Instantiate(effect);
     }
 }

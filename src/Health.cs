@@ -66,7 +66,6 @@ public class Health : MonoBehaviour, IDamageable
     void Die()
     {
         isDead = true;
-        var killable = GetComponentInChildren<IKillable>();
-        killable.Die();
+        GetComponentInChildren<IKillable>().Die();
     }
 }

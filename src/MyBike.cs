@@ -31,12 +31,6 @@ public class MyBike : MonoBehaviour, IKillable
         forward = Input.GetAxis("Vertical");
         turn = Input.GetAxis("Horizontal");
 
-        Vector3 flat = Vector3.Scale(Cam.transform.up, new Vector3(1, 0, 1));
-        Vector3 right = Cam.transform.right;
-
-        Vector3 forwardMover = forward * flat;
-        Vector3 turnMover = turn * right * Time.deltaTime;
-
         bikeRigibody.AddForce(transform.forward * forward * speed * Time.deltaTime, ForceMode.VelocityChange);
 
         float rotateAmount = turn * steerAmount * Time.deltaTime;
@@ -63,8 +57,8 @@ public class MyBike : MonoBehaviour, IKillable
 
     private void FixedUpdate()
     {
-        Vector3 pos = new Vector3();
-        Quaternion rotation = new Quaternion();
+        Vector3 pos;
+        Quaternion rotation;
 
         // wheel transforms
         frontWheel.GetWorldPose(out pos, out rotation);

@@ -188,16 +188,14 @@ public class TPSController : MonoBehaviour,IKillable
         moveSpeed = currentState.moveSpeed;
         turnSpeed = currentState.turnSpeed;
 
-        Vector3 vel = new Vector3();
-        Vector3 camLocal = Vector3.Scale(cam.transform.up, new Vector3(1, 0, 1));
         // Camera forward is flattened onto the ground plane and not renormalised. This does not
         // change speed, because the combined vector is normalised before scaling.
-        camLocal = cam.transform.TransformDirection(Vector3.forward);
+        Vector3 camLocal = cam.transform.TransformDirection(Vector3.forward);
         camLocal.y = 0;
 
         Vector3 camRightLocal = cam.transform.right;
 
-        vel = horizontal * camRightLocal + vertical * camLocal;
+        Vector3 vel = horizontal * camRightLocal + vertical * camLocal;
 
         moveVector = vel;
         // Normalising first keeps diagonals at the same speed. Input (1,1) gives a magnitude of
@@ -279,7 +277,7 @@ public class TPSController : MonoBehaviour,IKillable
     {
         grounded = false;
 
-        Ray ground = new Ray(transform.position + (Vector3.up * 1), -Vector3.up);
+        Ray ground = new Ray(transform.position + Vector3.up, -Vector3.up);
         Debug.DrawRay(transform.position + (Vector3.up), -Vector3.up * groundCheckDistance, Color.red, 0.1f);
 
         RaycastHit groundHit;

@@ -43,7 +43,7 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     void Start()
     {
-        currentTutorial = (GetTutorialByOrder(0));
+        currentTutorial = GetTutorialByOrder(0);
         expText.text = currentTutorial.explanation;
         Current = 1;
     }
