@@ -17,12 +17,10 @@ public class MyBike : MonoBehaviour, IKillable
     float turn;
 
     Rigidbody bikeRigibody;
-    Camera Cam;
 
 
     private void Start()
     {
-        Cam = Camera.main;
         bikeRigibody = GetComponent<Rigidbody>();
     }
 
